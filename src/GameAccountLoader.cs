@@ -6,7 +6,6 @@
  * and, after a one-second fade to black, lets the preloaded scene activate.
  */
 using GameSparks.Core;
-using Prime31;
 using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.SceneManagement;

@@ -3,7 +3,6 @@ using UnityEngine.UI;
 #if UNITY_5_4_OR_NEWER
 using UnityEngine.SceneManagement;
 #endif
-using E7.Native;
 using GameSparks.Core;
 using GameSparks.Api.Responses;
 using GameSparks.Api.Requests;
