@@ -8,7 +8,6 @@
  * and the SampledWeapon setter, which temporarily unlocks a locked weapon and rebuilds the weapon
  * lists.
  */
-using E7.Native;
 using System;
 using System.Collections.Generic;
 using System.Linq;

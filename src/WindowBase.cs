@@ -1,0 +1,64 @@
+/*
+ * Base of the game's windows. A window is found by its object's name, shown or hidden, with
+ * ShowWindow and hidden with HideWindow, which runs the close action given to ShowWindow. A window
+ * with PauseGame set stops game time while it shows. The Escape key cancels a showing window. A
+ * window that nothing has shown by its first frame starts hidden.
+ */
+using System;
+using System.Linq;
+using UnityEngine;
+
+public class WindowBase : MonoBehaviour
+{
+	public bool PauseGame;
+
+	Action closeAction;
+	bool shown;
+
+	public static WindowBase GetWindow(string name)
+	{
+		return FindObjectsOfType<WindowBase>(true).FirstOrDefault(w => w.name == name);
+	}
+
+	protected virtual void Start()
+	{
+		if(!shown)
+			gameObject.SetActive(false);
+	}
+
+	void Update()
+	{
+		if(Input.GetKeyDown(KeyCode.Escape))
+			onCancelWindow();
+	}
+
+	public void ShowWindow(Action closeAction = null)
+	{
+		this.closeAction = closeAction;
+		shown = true;
+		gameObject.SetActive(true);
+		if(PauseGame)
+			Time.timeScale = 0;
+		onShow();
+	}
+
+	public void HideWindow(bool success)
+	{
+		if(!gameObject.activeSelf)
+			return;
+		onHide(success);
+		gameObject.SetActive(false);
+		if(PauseGame)
+			Time.timeScale = 1;
+		Action action = closeAction;
+		closeAction = null;
+		if(action != null)
+			action();
+	}
+
+	protected virtual void onShow() { }
+
+	protected virtual void onHide(bool success) { }
+
+	protected virtual void onCancelWindow() { }
+}
