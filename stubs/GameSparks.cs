@@ -32,6 +32,9 @@ namespace GameSparks.Core
 		public long? GetNumber(string key) { object v = get(key); return v == null || v is string ? (long?)null : Convert.ToInt64(v); }
 		public int? GetInt(string key) { long? v = GetNumber(key); return v.HasValue ? (int)v.Value : (int?)null; }
 		public bool? GetBoolean(string key) { object v = get(key); return v == null ? (bool?)null : Convert.ToBoolean(v); }
+		public float? GetFloat(string key) { object v = get(key); return v == null || v is string ? (float?)null : Convert.ToSingle(v); }
+		public List<string> GetStringList(string key) { IEnumerable v = get(key) as IEnumerable; return v == null || v is string ? null : v.Cast<string>().ToList(); }
+		public List<int> GetIntList(string key) { IEnumerable v = get(key) as IEnumerable; return v == null || v is string ? null : v.Cast<object>().Select(Convert.ToInt32).ToList(); }
 
 		public GSData GetGSData(string key)
 		{
