@@ -722,7 +722,7 @@ public class GameData
                 totalTokens += substitutedReward.RewardParamInt;
                 break;
             default:
-                Debug.LogFormat("Replaced reward {0} {1} ({2}) with {0} {1} ({2})", reward.Type, reward.RewardParamString, reward.RewardParamInt, substitutedReward.Type, substitutedReward.RewardParamString, substitutedReward.RewardParamInt);
+                Debug.LogFormat("Replaced reward {0} {1} ({2}) with {3} {4} ({5})", reward.Type, reward.RewardParamString, reward.RewardParamInt, substitutedReward.Type, substitutedReward.RewardParamString, substitutedReward.RewardParamInt);
                 substitutedRewards.Add(substitutedReward);
                 break;
         }
