@@ -14,27 +14,28 @@ using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.SceneManagement;
 
-static class Program
+public static class Program
 {
-	static vp_FPPlayerEventHandler player;
+	/// <summary>The player of the result and hud scenes.</summary>
+	public static vp_FPPlayerEventHandler Player;
 
 	static int Main(string[] args)
 	{
 		string scene = args.Length > 0 ? args[0] : "";
-		switch(scene)
+		if(!Build(scene, args.Skip(1).ToArray()))
 		{
-		case "loader": buildLoader(); break;
-		case "start": buildMenus(); add<TestStartMenu>("TestStartMenu"); break;
-		case "setup": buildMenus(); Menu.ShowSetupMenu(); break;
-		case "settings": buildMenus(); add<TestSettingMenu>("TestSettingMenu"); break;
-		case "paused": buildMenus(); add<TestPauseMenu>("TestPauseMenu"); break;
-		case "credits": buildMenus(); add<TestCreditsMenu>("TestCreditsMenu"); break;
-		case "window": buildMenus(); add<TestMenu>("TestMenu").window = WindowBase.GetWindow("StartMenu"); break;
-		case "result": buildResult(args.Skip(1).ToArray()); break;
-		case "hud": buildHud(); break;
-		default:
-			Console.WriteLine("usage: <loader|start|setup|settings|paused|credits|window|result|hud>");
+			Console.WriteLine("usage: <loader|start|setup|settings|paused|credits|window|hud|result [distance time blood kills deathType]>");
 			return 1;
+		}
+		if(scene == "loader")
+		{
+			Engine.Step();
+			print();
+			// Halfway through the fade that follows the account's loading.
+			Engine.Steps(32);
+			print();
+			for(int i = 0; i < 600 && SceneManager.GetActiveScene().name != "Menu"; i++)
+				Engine.Step();
 		}
 		Engine.Steps(2);
 		print();
@@ -56,6 +57,26 @@ static class Program
 		return 0;
 	}
 
+	/// <summary>Builds the named scene, as the scene file holds it; false for an unknown name.</summary>
+	public static bool Build(string scene, string[] args)
+	{
+		Player = null;
+		switch(scene)
+		{
+		case "loader": buildLoader(); break;
+		case "start": buildMenus(); add<TestStartMenu>("TestStartMenu"); break;
+		case "setup": buildMenus(); Menu.ShowSetupMenu(); break;
+		case "settings": buildMenus(); add<TestSettingMenu>("TestSettingMenu"); break;
+		case "paused": buildMenus(); add<TestPauseMenu>("TestPauseMenu"); break;
+		case "credits": buildMenus(); add<TestCreditsMenu>("TestCreditsMenu"); break;
+		case "window": buildMenus(); add<TestMenu>("TestMenu").window = WindowBase.GetWindow("StartMenu"); break;
+		case "result": buildResult(args); break;
+		case "hud": buildHud(); break;
+		default: return false;
+		}
+		return true;
+	}
+
 	/// <summary>Carries out one input line and gives the frames to step after it.</summary>
 	static int run(string[] words)
 	{
@@ -64,9 +85,9 @@ static class Program
 		case "cancel": Engine.Press(KeyCode.Escape); return 1;
 		case "key": Engine.Press((KeyCode)Enum.Parse(typeof(KeyCode), words[1])); return 1;
 		case "frames": return int.Parse(words[1]);
-		case "weapon": hudPlayer().SetWeapon.TryStart(int.Parse(words[1])); return 2;
-		case "attack": hudPlayer().Attack.TryStart(); hudPlayer().Attack.Stop(); return 2;
-		case "ammo": hudPlayer().CurrentWeaponAmmoCount.Set(int.Parse(words[1])); return 2;
+		case "weapon": player().SetWeapon.TryStart(int.Parse(words[1])); return 2;
+		case "attack": player().Attack.TryStart(); player().Attack.Stop(); return 2;
+		case "ammo": player().CurrentWeaponAmmoCount.Set(int.Parse(words[1])); return 2;
 		}
 		// A handler of the topmost showing window that has it, as its button or toggle calls it.
 		foreach(WindowBase window in UnityEngine.Object.FindObjectsOfType<WindowBase>().Reverse())
@@ -81,11 +102,11 @@ static class Program
 		throw new ArgumentException("unknown command or handler: " + words[0]);
 	}
 
-	static vp_FPPlayerEventHandler hudPlayer()
+	static vp_FPPlayerEventHandler player()
 	{
-		if(player == null)
+		if(Player == null)
 			throw new ArgumentException("no player in this scene");
-		return player;
+		return Player;
 	}
 
 	static GameObject obj(string name, Transform parent = null)
@@ -107,7 +128,8 @@ static class Program
 		return go.AddComponent<T>();
 	}
 
-	static void loadAccount()
+	/// <summary>Starts the SDK and the player's account, and runs frames until the account is ready.</summary>
+	public static void LoadAccount()
 	{
 		add<GameSparksUnity>("GameSparks");
 		add<GameAccount>("GameAccount");
@@ -123,13 +145,6 @@ static class Program
 		loader.EnableIfAvailable = new Selectable[] { add<Button>("PlayButton", loader.transform), add<Button>("ShopButton", loader.transform) };
 		loader.SceneToLoadIfAvailable = "Menu";
 		add<LoaderAnimation>("Spinner", loader.transform);
-		Engine.Step();
-		print();
-		// Halfway through the fade that follows the account's loading.
-		Engine.Steps(32);
-		print();
-		for(int i = 0; i < 600 && SceneManager.GetActiveScene().name != "Menu"; i++)
-			Engine.Step();
 	}
 
 	static void buildSounds()
@@ -144,7 +159,7 @@ static class Program
 
 	static void buildMenus()
 	{
-		loadAccount();
+		LoadAccount();
 		buildSounds();
 		foreach(string name in new[] { "StartMenu", "SetupMenu", "SettingsMenu", "PausedMenu", "CreditsMenu" })
 		{
@@ -182,8 +197,8 @@ static class Program
 
 	static void buildPlayer()
 	{
-		player = add<vp_FPPlayerEventHandler>("Player");
-		player.gameObject.AddComponent<vp_FPPlayerDamageHandler>();
+		Player = add<vp_FPPlayerEventHandler>("Player");
+		Player.gameObject.AddComponent<vp_FPPlayerDamageHandler>();
 	}
 
 	static void buildResult(string[] values)
@@ -194,7 +209,7 @@ static class Program
 		buildSounds();
 		add<GameSparksUnity>("GameSparks");
 		buildPlayer();
-		player.GetComponent<vp_FPPlayerDamageHandler>().DeathDamageType = values.Length > 4 ? (DamageType)Enum.Parse(typeof(DamageType), values[4]) : DamageType.Deadite;
+		Player.GetComponent<vp_FPPlayerDamageHandler>().DeathDamageType = values.Length > 4 ? (DamageType)Enum.Parse(typeof(DamageType), values[4]) : DamageType.Deadite;
 		RunningGameState state = add<RunningGameState>("RunningGameState");
 		state.Distance = numbers[0];
 		state.GameTime = numbers[1];
@@ -223,7 +238,7 @@ static class Program
 	static void buildHud()
 	{
 		buildPlayer();
-		player.CurrentWeaponMaxAmmoCount.Set(20);
+		Player.CurrentWeaponMaxAmmoCount.Set(20);
 		GameObject hud = obj("WeaponIndicator");
 		Transform weapons = obj("Weapons", hud.transform).transform;
 		for(int i = 1; i <= 12; i++)
