@@ -1,8 +1,9 @@
 /*
  * Base of the game's windows. A window is found by its object's name, shown or hidden, with
  * ShowWindow and hidden with HideWindow, which runs the close action given to ShowWindow. A window
- * with PauseGame set stops game time while it shows. The Escape key cancels a showing window. A
- * window that nothing has shown by its first frame starts hidden.
+ * with PauseGame set stops game time while it shows. The Escape key cancels only the window in
+ * front, the one shown last among those still showing, once a frame. A window that nothing has
+ * shown by its first frame starts hidden.
  */
 using System;
 using System.Linq;
@@ -12,8 +13,12 @@ public class WindowBase : MonoBehaviour
 {
 	public bool PauseGame;
 
+	static int shownCount;
+	static int cancelFrame;
+
 	Action closeAction;
 	bool shown;
+	int showOrder;
 
 	public static WindowBase GetWindow(string name)
 	{
@@ -28,14 +33,19 @@ public class WindowBase : MonoBehaviour
 
 	void Update()
 	{
-		if(Input.GetKeyDown(KeyCode.Escape))
+		if(Input.GetKeyDown(KeyCode.Escape) && cancelFrame != Time.frameCount
+			&& FindObjectsOfType<WindowBase>().OrderBy(w => w.showOrder).Last() == this)
+		{
+			cancelFrame = Time.frameCount;
 			onCancelWindow();
+		}
 	}
 
 	public void ShowWindow(Action closeAction = null)
 	{
 		this.closeAction = closeAction;
 		shown = true;
+		showOrder = ++shownCount;
 		gameObject.SetActive(true);
 		if(PauseGame)
 			Time.timeScale = 0;

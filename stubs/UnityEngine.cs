@@ -257,6 +257,7 @@ namespace UnityEngine
 
 		public static void Step(float seconds = 1 / 60f)
 		{
+			Time.frameCount++;
 			Time.unscaledDeltaTime = seconds;
 			Time.deltaTime = seconds * Time.timeScale;
 			Time.time += Time.deltaTime;
@@ -303,6 +304,7 @@ namespace UnityEngine
 		public static float unscaledDeltaTime;
 		public static float timeScale = 1;
 		public static float time;
+		public static int frameCount;
 	}
 
 	public static class Input

@@ -43,6 +43,14 @@ public class MenuTests : SceneTest
 		Menu.ShowCreditsMenu();
 		cancel();
 		Assert.False(Named("CreditsMenu").activeSelf);
+
+		Menu.ShowSettingsMenu();
+		Window("SettingsMenu").OnCreditsButton();
+		cancel();
+		Assert.False(Named("CreditsMenu").activeSelf);
+		Assert.True(Named("SettingsMenu").activeSelf);
+		cancel();
+		Assert.False(Named("SettingsMenu").activeSelf);
 	}
 
 	[Theory]
