@@ -17,7 +17,6 @@ public class WindowBase : MonoBehaviour
 	static int cancelFrame;
 
 	Action closeAction;
-	bool shown;
 	int showOrder;
 
 	public static WindowBase GetWindow(string name)
@@ -27,7 +26,7 @@ public class WindowBase : MonoBehaviour
 
 	protected virtual void Start()
 	{
-		if(!shown)
+		if(showOrder == 0)
 			gameObject.SetActive(false);
 	}
 
@@ -44,7 +43,6 @@ public class WindowBase : MonoBehaviour
 	public void ShowWindow(Action closeAction = null)
 	{
 		this.closeAction = closeAction;
-		shown = true;
 		showOrder = ++shownCount;
 		gameObject.SetActive(true);
 		if(PauseGame)
