@@ -110,7 +110,7 @@ public class WeaponIndicator : UFPSBehaviour
 	protected virtual void OnStop_SetWeapon()
 	{
 		if(activeWeapon >= 0) {
-			eventHandler.CurrentWeaponAmmoCount.Set(eventHandler.CurrentWeaponMaxAmmoCount.Get() - eventHandler.CurrentWeaponAmmoCount.Get());
+			eventHandler.CurrentWeaponAmmoCount.Set(Mathf.Min(eventHandler.CurrentWeaponMaxAmmoCount.Get(), eventHandler.CurrentWeaponAmmoCount.Get()));
 		}
 	}
 	

@@ -46,7 +46,8 @@ public class vp_Activity
 
 /// <summary>
 /// The player's event handler. Holding the weapon values itself, it stands in for the player's
-/// weapons too: SetWeapon wields the weapon given, and Attack uses one round of its ammo.
+/// weapons too: SetWeapon wields the weapon given and finishes on the next frame, and Attack
+/// uses one round of its ammo.
 /// </summary>
 public class vp_FPPlayerEventHandler : MonoBehaviour
 {
@@ -71,6 +72,11 @@ public class vp_FPPlayerEventHandler : MonoBehaviour
 			if (CurrentWeaponAmmoCount.Get() > 0)
 				CurrentWeaponAmmoCount.Set(CurrentWeaponAmmoCount.Get() - 1);
 		};
+	}
+
+	void Update()
+	{
+		SetWeapon.Stop();
 	}
 
 	public void Register(object target)
