@@ -3,7 +3,8 @@
  * Start subscribes to GameAccount's static progress and ready events, starts loading the target
  * scene with activation held back, and makes sure a GameAccount object exists. It then either
  * reacts to availability at once or disables the listed controls. onReady re-enables the controls
- * and, after a one-second fade to black, lets the preloaded scene activate.
+ * and, after a one-second fade to black, lets the preloaded scene activate. OnDestroy removes the
+ * event handlers again.
  */
 using GameSparks.Core;
 using UnityEngine;
@@ -53,6 +54,12 @@ public class GameAccountLoader : MonoBehaviour
         }
     }
     GameAccount account;
+
+    void OnDestroy()
+    {
+        GameAccount.OnProgress -= onProgress;
+        GameAccount.OnReady -= onReady;
+    }
 
     void onProgress(string message)
     {

@@ -294,7 +294,7 @@ public class Item
                 Debug.LogWarning("PropertyValues level " + i + ":\n");
                 for (int j = 0; j < PropertyValues.GetLength(1); j++)
                 {
-                    Debug.LogWarning("\t" + i + ": " + PropertyValues[i, j]);
+                    Debug.LogWarning("\t" + j + ": " + PropertyValues[i, j]);
                 }
             }
         }

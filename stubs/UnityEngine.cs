@@ -1,8 +1,8 @@
 /*
  * Stand-in for the Unity engine (UnityEngine): objects, components, the frame loop that calls the
- * scripts' Awake, OnEnable, Start, Update and OnDisable by name, coroutines, time, input, player
- * prefs, resources, audio, animator and math types. Only what the game's scripts call. Engine.Step
- * runs one frame, as the host would.
+ * scripts' Awake, OnEnable, Start, Update, OnDisable and OnDestroy by name, coroutines, time,
+ * input, player prefs, resources, audio, animator and math types. Only what the game's scripts
+ * call. Engine.Step runs one frame, as the host would.
  */
 using System;
 using System.Collections;
@@ -50,7 +50,11 @@ namespace UnityEngine
 					Engine.Objects.Remove(t.gameObject);
 					t.gameObject.destroyed = true;
 					foreach (Component c in t.gameObject.components)
+					{
 						c.destroyed = true;
+						if (c is MonoBehaviour)
+							((MonoBehaviour)c).Call("OnDestroy");
+					}
 				}
 			}
 			target.destroyed = true;
