@@ -19,10 +19,6 @@ namespace GameSparks.Api.Requests{
 			request.AddString("leaderboardShortCode", "bloodCollectedAllTime");
 		}
 		
-		/// <summary>
-		/// The response object is passed on as is, without the GSData cast that the event requests
-		/// use.
-		/// </summary>
 		protected override GSTypedResponse BuildResponse(GSObject response)
 		{
 			return new LeaderboardDataResponse_bloodCollectedAllTime(response);
