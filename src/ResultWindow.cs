@@ -166,7 +166,7 @@ public class ResultWindow : WindowBase
 		// the final value is written at once.
 		float duration = Mathf.Log(finalValue, 10);
 		float time = 0f;
-		float step = (float)finalValue / duration;
+		float step = finalValue / duration;
 		float value = 0;
 		while(time < duration)
 		{
@@ -185,7 +185,7 @@ public class ResultWindow : WindowBase
 		beginSound();
 		float duration = Mathf.Log(finalValue, 10);
 		float time = 0f;
-		float step = (float)finalValue / duration;
+		float step = finalValue / duration;
 		float value = 0;
 		int minutes = 0;
 		int seconds = 0;
