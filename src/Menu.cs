@@ -178,7 +178,7 @@ public class Menu : WindowBase
 
 		// A missing key defaults to 1, the touch pad, which matches the values the toggle handlers
 		// save.
-		InputType inputType = (InputType)PlayerPrefs.GetInt("InputType", 1);
+		InputType inputType = (InputType)PlayerPrefs.GetInt("InputType", (int)InputType.TouchPad);
 		
 		// Without a gyroscope the tilt toggle is disabled, and a saved tilt choice is rewritten to
 		// touch pad so later reads agree.
@@ -188,7 +188,7 @@ public class Menu : WindowBase
 			if(inputType == InputType.TiltControls)
 			{
 				inputType = InputType.TouchPad;
-				PlayerPrefs.SetInt("InputType", 1);
+				PlayerPrefs.SetInt("InputType", (int)InputType.TouchPad);
 			}
 		}
 
@@ -314,7 +314,7 @@ public class Menu : WindowBase
 		{
 			UISounds.ButtonClickLow();
 			UFPSInputManager.SetControlType(InputType.TiltControls);
-			PlayerPrefs.SetInt("InputType", 0);
+			PlayerPrefs.SetInt("InputType", (int)InputType.TiltControls);
 		}
 	}
 
@@ -325,7 +325,7 @@ public class Menu : WindowBase
 		{
 			UISounds.ButtonClickLow();
 			UFPSInputManager.SetControlType(InputType.TouchPad);
-			PlayerPrefs.SetInt("InputType", 1);
+			PlayerPrefs.SetInt("InputType", (int)InputType.TouchPad);
 		}
 	}
 
@@ -360,7 +360,7 @@ public class Menu : WindowBase
 
 		// After the account reset, the toggles are re-read from PlayerPrefs. A stored value other
 		// than 0 or 1 leaves them unchanged.
-		InputType inputType = (InputType)PlayerPrefs.GetInt("InputType", 1);
+		InputType inputType = (InputType)PlayerPrefs.GetInt("InputType", (int)InputType.TouchPad);
 		switch(inputType)
 		{
 		case InputType.TiltControls:
